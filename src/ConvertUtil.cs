@@ -321,12 +321,12 @@ namespace Retail.Util
             try
             {
                 var dt = Convert.ToDateTime(obj);
-                return dt.ToString("yyyy-MM-dd HH:mm:ss.mmm");
+                return dt.ToString("yyyy-MM-dd HH:mm:ss.fff");
             }
             catch
             {
                 var dt = new DateTime();
-                return dt.ToString("yyyy-MM-dd HH:mm:ss.mmm");
+                return dt.ToString("yyyy-MM-dd HH:mm:ss.fff");
             }
 
         }

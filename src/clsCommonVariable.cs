@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
-using Retail.Util.Barcode;
 using System.IO;
 using System.Globalization;
 

@@ -51,10 +51,12 @@ namespace Retail.util
 
         public static void DebugLog(byte[] data)
         {
+            logWriter(_DEBUG, " " + Encoding.Default.GetString(data));
         }
 
         public static void InputLog(string strData)
         {
+            logWriter(_INPUT, " " + strData);
         }
 
         public static void SendLog(string ip, int port, byte[] buffer)
