@@ -45,6 +45,7 @@ namespace BarcodeLib
                      : (width - barsWidth) / 2;
 
             Bitmap image = new Bitmap(width, height);
+            image.SetResolution(96, 96);
             using (Graphics g = Graphics.FromImage(image))
             using (Brush brush = new SolidBrush(foreColor))
             using (Font font = new Font(FontFamily.GenericSansSerif, Math.Max(8, height / 8), GraphicsUnit.Pixel))

@@ -68,7 +68,7 @@ namespace CurrencyService
             catch (Exception ex)
             {
                 body = "<soap:Fault><faultcode>soap:Client</faultcode><faultstring>"
-                     + System.Security.SecurityElement.Escape(ex.Message) + "</faultstring></soap:Fault>";
+                     + System.Security.SecurityElement.Escape(ex.Message) + "</faultstring><detail /></soap:Fault>";
                 context.Response.StatusCode = 500;
             }
             byte[] bytes = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"" + Soap
