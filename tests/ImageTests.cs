@@ -87,7 +87,9 @@ public class ImageTests
             BarcodeLib.LabelPositions.BOTTOMCENTER, RotateFlipType.RotateNoneFlipNone, Color.Black, Color.White, 300, 100, true);
         Assert.Equal(new Size(300, 100), image.Size);
         Assert.Equal("12345678", new BarcodeReader().Decode((Bitmap)image).Text);
-        Assert.True(HasPixel(image, IsDark));
+        Bitmap label = ((Bitmap)image).Clone(new Rectangle(0, 90, 300, 10), image.PixelFormat);
+        Assert.True(HasPixel(label, IsDark));
+        Assert.Equal(Color.White.ToArgb(), label.GetPixel(5, 5).ToArgb());
     }
 
     [Fact]
