@@ -21,7 +21,7 @@ namespace LicenseService
         {
             "/api/pops", "/api/demo", "/api/detach", "/api/generatepkey", "/api/extendproductkey", "/api/canupgrade",
             "/api/verfiykey", "/api/isreleasedkey", "/api/checkbeforeregister", "/api/checkgenericapilicense",
-            "/api/getlicensetype", "/api/isserverhascloud", "/api/isbranchexists", "/api/getinfobydevicemumber"
+            "/api/getlicensetype", "/api/isserverhascloud", "/api/isbranchexists", "/api/getinfobydevicemumber", "/api/betalogin"
         };
 
         private static readonly object RecordLock = new object();
@@ -125,7 +125,6 @@ namespace LicenseService
                 return Refuse(path);
             switch (path)
             {
-                case "/api/betalogin": return Refuse(path);
                 case "/api/forcedemoupdate": return "false";
                 case "/api/getupdatersignalrurl": return JsonConvert.SerializeObject((string)settings["UpdaterUrl"]);
                 case "/api/popsemail2":
