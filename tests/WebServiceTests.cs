@@ -20,6 +20,25 @@ public class WebServiceTests
         return port;
     }
 
+    /// <summary>Runs a test with the licence stand-in started and set as the proxy, as a host may set it.</summary>
+    private static void ThroughLicenceService(Action<string> test)
+    {
+        int port = FreePort();
+        string folder = AppDomain.CurrentDomain.BaseDirectory;
+        TcpListener service = LicenseService.Program.Start(port, folder);
+        IWebProxy proxy = WebRequest.DefaultWebProxy;
+        WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", port);
+        try
+        {
+            test(folder);
+        }
+        finally
+        {
+            WebRequest.DefaultWebProxy = proxy;
+            service.Stop();
+        }
+    }
+
     [Fact]
     public void ExchangeRateFromTheCurrencyService()
     {
@@ -45,12 +64,7 @@ public class WebServiceTests
     [Fact]
     public void LicenceServiceCallsThroughTheProxy()
     {
-        int port = FreePort();
-        string folder = AppDomain.CurrentDomain.BaseDirectory;
-        TcpListener service = LicenseService.Program.Start(port, folder);
-        IWebProxy proxy = WebRequest.DefaultWebProxy;
-        WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", port);
-        try
+        ThroughLicenceService(folder =>
         {
             Assert.InRange(REST_Helper.GetServerDate(), DateTime.Now.AddMinutes(-1), DateTime.Now.AddMinutes(1));
             Assert.Contains("support-kr@vendorsite.example", REST_Helper.GetContacts("KR"));
@@ -71,22 +85,13 @@ public class WebServiceTests
             Assert.Contains("Total " + marker, records);
             Assert.Contains("Feedback " + marker, records);
             Assert.Contains("Version " + marker, records);
-        }
-        finally
-        {
-            WebRequest.DefaultWebProxy = proxy;
-            service.Stop();
-        }
+        });
     }
 
     [Fact]
     public void EveryLicenceCallIsRefused()
     {
-        int port = FreePort();
-        TcpListener service = LicenseService.Program.Start(port, AppDomain.CurrentDomain.BaseDirectory);
-        IWebProxy proxy = WebRequest.DefaultWebProxy;
-        WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", port);
-        try
+        ThroughLicenceService(folder =>
         {
             var data = new POPsData { ProductKey = "ABCD-EFGH-IJKL", DeviceNumber = "1" };
             POPsPostBack[] answers =
@@ -105,11 +110,6 @@ public class WebServiceTests
             Assert.False(REST_Helper.BetaLogin(new BetaLoginRequest { UserName = "beta", Password = "beta" }).Success);
             Assert.False(REST_Helper.ForceUpdate(data.ProductKey));
             Assert.Null(REST_Helper.GetInfoByKey(data.ProductKey));
-        }
-        finally
-        {
-            WebRequest.DefaultWebProxy = proxy;
-            service.Stop();
-        }
+        });
     }
 }
