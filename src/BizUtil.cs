@@ -365,31 +365,27 @@ namespace Retail.Util
                     //'H', 핸드폰 번호
                     if (idtype == "H")
                     {
-                        // Replace masks every occurrence of those four characters, not only the
-                        // one at that position.
-                        return idno.Replace(idno.Substring(3, 4), "****");
+                        return idno.Remove(3, 4).Insert(3, "****");
                     }
                     //'J', 주민 번호
                     else if (idtype == "J")
                     {
-                        return idno.Replace(idno.Substring(5, 4), "****");
+                        return idno.Remove(5, 4).Insert(5, "****");
                     }
                     //'P', 사업자 번호
                     else if (idtype == "P")
                     {
-                        return idno.Replace(idno.Substring(2, 4), "****");
+                        return idno.Remove(2, 4).Insert(2, "****");
                     }
                     else if (idtype == "C")
-                        return idno.Replace(idno.Substring(8, 4), "****").Replace("=", "");
+                        return idno.Remove(8, 4).Insert(8, "****").Replace("=", "");
                     else
                         return idno;
                 }
             }
             catch
             {
-                // If the value is too short for its mask, the fallback masks the last three
-                // characters, again matching every occurrence.
-                return idno.Replace(idno.Substring(idno.Length - 3, 3), "***");
+                return idno.Remove(idno.Length - 3, 3) + "***";
             }
         }
 

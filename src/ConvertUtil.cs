@@ -383,7 +383,7 @@ namespace Retail.Util
         {
             try
             {
-                return TimeSpan.Parse(this.ToTimeSpanString(span));
+                return new TimeSpan(span.Days, span.Hours, span.Minutes, span.Seconds);
             }
             catch
             {
@@ -604,8 +604,7 @@ namespace Retail.Util
                     return oldstring;
                 }
 
-                var rep = oldstring.Substring(start, length);
-                return oldstring.Replace(rep, newstring);
+                return oldstring.Remove(start, length).Insert(start, newstring);
             }
             catch
             {

@@ -80,6 +80,7 @@ namespace Retail.Util
             set { m_QSRCardEntry = value; }
         }
         private static string m_Version;
+        private static string m_ProgramEdition;
         private static string m_DBType;
         private static bool m_MSRLogin = false;
         /// <summary>
@@ -427,14 +428,10 @@ namespace Retail.Util
             get { return m_Version; }
             set { m_Version = value; }
         }
-        /// <summary>
-        /// ProgramEdition and Version share the same field m_Version, so setting either one changes
-        /// both.
-        /// </summary>
         public static string ProgramEdition
         {
-            get { return m_Version; }
-            set { m_Version = value; }
+            get { return m_ProgramEdition; }
+            set { m_ProgramEdition = value; }
         }
         public static string DBType
         {
@@ -641,10 +638,7 @@ namespace Retail.Util
                 }
                 else
                 {
-                    // This reads the clock a second time instead of reusing dt. A read that falls
-                    // just after midnight can therefore return a later day than the comparison
-                    // saw.
-                    m_BizDate = System.DateTime.Now.ToString("yyyyMMdd");
+                    m_BizDate = dt.ToString("yyyyMMdd");
                 }
                 return m_BizDate;
 
@@ -956,9 +950,7 @@ namespace Retail.Util
             }
             public static void SetHDesign()
             {
-                // This method sets THM_NAME to "AUTUMN", the same name SetAutumn uses, so code
-                // that checks THM_NAME cannot tell these two palettes apart.
-                THM_NAME = "AUTUMN";
+                THM_NAME = "HDESIGN";
                 // ColorTranslator.FromHtml parses "#RRGGBB" strings into opaque colours and throws
                 // if a string is malformed.
                 BACK_COLOR = System.Drawing.ColorTranslator.FromHtml("#F9F9F9");
@@ -1031,14 +1023,10 @@ namespace Retail.Util
             public bool IS_ACTIVE = true;
             public bool IS_RETURN = true;
             public bool IS_SHOWMENU = true;
-            /// <summary>
-            /// MemberwiseClone makes a shallow copy, despite the name. Strings are immutable, so
-            /// sharing them is harmless, but PIC is the same byte array in both objects, and
-            /// writing into it changes the original too.
-            /// </summary>
             public MENUITEM DeepCopy()
             {
                 MENUITEM other = (MENUITEM)this.MemberwiseClone();
+                other.PIC = (byte[])PIC?.Clone();
                 return other;
             }
         }

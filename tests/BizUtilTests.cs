@@ -25,12 +25,15 @@ public class BizUtilTests
     public void ApprovalNumbersAreMaskedByType()
     {
         Assert.Equal("010****5678", biz.ConvertCashApprovalIDNo("01012345678", "H"));
+        Assert.Equal("010****1234", biz.ConvertCashApprovalIDNo("01012341234", "H"));
+        Assert.Equal("99011****2345", biz.ConvertCashApprovalIDNo("9901111112345", "J"));
         Assert.Equal("90010****4568", biz.ConvertCashApprovalIDNo("9001011234568", "J"));
         Assert.Equal("12****7891", biz.ConvertCashApprovalIDNo("1234567891", "P"));
         Assert.Equal("12345678****34562512", biz.ConvertCashApprovalIDNo("1234567890123456=2512", "C"));
         Assert.Equal("1234567891", biz.ConvertCashApprovalIDNo("1234567891", "X"));
         Assert.Equal("12", biz.ConvertCashApprovalIDNo("12", "H"));
         Assert.Equal("12***", biz.ConvertCashApprovalIDNo("12345", "H"));
+        Assert.Equal("1212***", biz.ConvertCashApprovalIDNo("1212121", "J"));
     }
 
     [Fact]

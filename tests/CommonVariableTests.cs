@@ -24,6 +24,10 @@ public class CommonVariableTests
         Assert.Equal("C2", clsCommonVariable.TaxDigit);
         clsCommonVariable.DecimalLength = 0;
         Assert.Equal("F0", clsCommonVariable.DigitOnly);
+
+        clsCommonVariable.Version = "1.0";
+        clsCommonVariable.ProgramEdition = "Pro";
+        Assert.Equal("1.0", clsCommonVariable.Version);
     }
 
     [Fact]
@@ -33,7 +37,7 @@ public class CommonVariableTests
         Assert.Equal(Color.FromArgb(43, 18, 17).ToArgb(), clsCommonVariable.THEME.BACK_COLOR.ToArgb());
         clsCommonVariable.THEME.SetHDesign();
         Assert.Equal(Color.FromArgb(0xF9, 0xF9, 0xF9).ToArgb(), clsCommonVariable.THEME.BACK_COLOR.ToArgb());
-        Assert.Equal("AUTUMN", clsCommonVariable.THEME.THM_NAME);
+        Assert.Equal("HDESIGN", clsCommonVariable.THEME.THM_NAME);
     }
 
     [Fact]
@@ -44,6 +48,9 @@ public class CommonVariableTests
         copy.ITEM_NAME = "Coffee";
         Assert.Equal("Tea", item.ITEM_NAME);
         Assert.Equal(2, copy.PRICE);
+        copy.PIC[0] = 9;
+        Assert.Equal(0, item.PIC[0]);
+        Assert.Null(new clsCommonVariable.MENUITEM { PIC = null }.DeepCopy().PIC);
 
         var tab = new clsCommonVariable.TAB { TAB_NAME = "T1" };
         var tabCopy = tab.DeepCopy();

@@ -91,6 +91,9 @@ public class ConvertUtilTests
         Assert.Equal("1:2:3:4", convert.ToTimeSpanString(new TimeSpan(1, 2, 3, 4)));
         Assert.Equal("2", convert.ToTimeSpanString(new TimeSpan(2, 0, 0)));
         Assert.Equal(new TimeSpan(2, 30, 0), convert.ToTimeSpan(new TimeSpan(2, 30, 0)));
+        Assert.Equal(new TimeSpan(0, 5, 30), convert.ToTimeSpan(new TimeSpan(0, 5, 30)));
+        Assert.Equal(new TimeSpan(1, 0, 5), convert.ToTimeSpan(new TimeSpan(1, 0, 5)));
+        Assert.Equal(new TimeSpan(1, 2, 3, 4), convert.ToTimeSpan(new TimeSpan(1, 2, 3, 4, 500)));
         Assert.Equal(90, convert.ToIntFromTimeSpan(new TimeSpan(1, 30, 0)));
     }
 
@@ -103,6 +106,8 @@ public class ConvertUtilTests
         Assert.Equal("", convert.Replace(null, 2, 3, "***"));
         Assert.Equal("1234", convert.Replace("1234", 2, 3, "***"));
         Assert.Equal("123456****", convert.ReplaceEnd("1234567890", 4, "****"));
+        Assert.Equal("411111******1111", convert.Replace("4111111111111111", 6, 6, "******"));
+        Assert.Equal("010-1234-****", convert.ReplaceEnd("010-1234-1234", 4, "****"));
         Assert.Equal("12", convert.ReplaceEnd("12", 4, "****"));
     }
 }
