@@ -14,7 +14,9 @@ public class FormsTests
         using (var mdiChild = new Form { MdiParent = mdiParent })
         {
             var button = new Button { Name = "btnPay" };
-            var panel = new Panel();
+            var panel = new Panel { BorderStyle = BorderStyle.FixedSingle, Location = new Point(20, 100) };
+            var box = new TextBox { BorderStyle = BorderStyle.Fixed3D, Location = new Point(150, 20) };
+            form.Controls.Add(box);
             panel.Controls.Add(button);
             form.Controls.Add(new Label { Name = "lblTotal" });
             form.Controls.Add(panel);
@@ -28,6 +30,9 @@ public class FormsTests
             Assert.Same(form, ObjectUtil.Instance.GetActiveForm(form));
 
             Assert.Equal(new Point(100, 50), SystemUtil.Instance.GetControlScreenLocation(form));
+            Assert.Equal(new Point(250, 70), SystemUtil.Instance.GetControlScreenLocation(box));
+            Assert.Equal(new Point(120, 150), SystemUtil.Instance.GetControlScreenLocation(panel));
+            Assert.Equal(panel.PointToScreen(Point.Empty), SystemUtil.Instance.GetControlScreenLocation(button));
 
             Cursor.Position = new Point(30, 40);
             Application.DoEvents();

@@ -1,6 +1,7 @@
 /* Stand-in for the two user32.dll functions that Retail.Util's WinAPI imports, for Mono on Linux,
    where there is no user32: it answers from the X server named by DISPLAY. Under Mono's Windows
-   Forms, Control.Handle is the X window's id. Mono loads it as libuser32.so for "user32.dll". */
+   Forms, Control.Handle is the id of the control's client X window, which sits inside the control's
+   outer window. Mono loads it as libuser32.so for "user32.dll". */
 #include <X11/Xlib.h>
 
 typedef struct { int x, y; } POINT;
@@ -35,9 +36,19 @@ int GetWindowRect(void *window, RECT *rect)
 {
     Display *display = open_display();
     XWindowAttributes attributes;
-    Window child;
+    Window child, root, parent, *children;
+    unsigned int count;
     int x, y;
-    if (!display || !XGetWindowAttributes(display, (Window)window, &attributes)
+    if (!display)
+        return 0;
+    /* Measure the outer window, the client window's parent, as Windows measures a control with its border. */
+    if (XQueryTree(display, (Window)window, &root, &parent, &children, &count)) {
+        if (children)
+            XFree(children);
+        if (parent && parent != root)
+            window = (void *)parent;
+    }
+    if (!XGetWindowAttributes(display, (Window)window, &attributes)
         || !XTranslateCoordinates(display, (Window)window, DefaultRootWindow(display), 0, 0, &x, &y, &child))
         return 0;
     rect->left = x;
