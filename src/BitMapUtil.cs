@@ -342,9 +342,7 @@ namespace Retail.Util
                     {
                         b.IncludeLabel = includeLable;
                         b.Alignment = Alignment;
-                        // The rotateFlipType argument is ignored here; the barcode is always
-                        // encoded unrotated.
-                        b.RotateFlipType = RotateFlipType.RotateNoneFlipNone;
+                        b.RotateFlipType = rotateFlipType;
 
                         try
                         {

@@ -90,6 +90,12 @@ public class ImageTests
         Bitmap label = ((Bitmap)image).Clone(new Rectangle(0, 90, 300, 10), image.PixelFormat);
         Assert.True(HasPixel(label, IsDark));
         Assert.Equal(Color.White.ToArgb(), label.GetPixel(5, 5).ToArgb());
+
+        Image turned = BitMapUtil.Instance.GetBarcodeLibImage(BarcodeLib.TYPE.CODE128, "ROT-90", BarcodeLib.AlignmentPositions.CENTER,
+            BarcodeLib.LabelPositions.BOTTOMCENTER, RotateFlipType.Rotate90FlipNone, Color.Black, Color.White, 200, 80, false);
+        Assert.Equal(new Size(80, 200), turned.Size);
+        turned.RotateFlip(RotateFlipType.Rotate270FlipNone);
+        Assert.Equal("ROT-90", new BarcodeReader().Decode((Bitmap)turned).Text);
     }
 
     [Fact]
