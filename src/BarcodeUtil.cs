@@ -35,11 +35,12 @@ namespace Retail.Util
             if (dimension == 1)
             {
                 // Names longer than 32 characters are split at the first space found from index
-                // 31, so the second half keeps its leading space; with no space there IndexOf
-                // returns -1 and Substring throws.
+                // 31, so the second half keeps its leading space; with no space there the name is
+                // split after its 32nd character.
                 if (itemName.Length > 32)
                 {
                     int idx = itemName.IndexOf(" ", 31);
+                    if (idx < 0) idx = 32;
                     // Example: a 40-character name with a space at index 33 gives str1 of 33
                     // characters and str2 of the remaining 7, starting with the space.
                     string str1 = itemName.Substring(0, idx);
@@ -100,10 +101,11 @@ namespace Retail.Util
             else if (dimension == 2)
             {
                 // Dimension 2 uses a shorter 24-character limit, splitting at the first space from
-                // index 23, and has the same no-space failure as dimension 1.
+                // index 23, or after the 24th character when there is none.
                 if (itemName.Length > 24)
                 {
                     int idx = itemName.IndexOf(" ", 23);
+                    if (idx < 0) idx = 24;
                     string str1 = itemName.Substring(0,idx);
                     string str2 = itemName.Substring(idx,(itemName.Length-idx));
                     StringBuilder sb = new StringBuilder();

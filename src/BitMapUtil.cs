@@ -223,12 +223,14 @@ namespace Retail.Util
 
         public Image ResizeImage(String base64, Size size)
         {
-            return this.ResizeImage(ByteArrayToImage(Convert.FromBase64String(base64)), size);
+            using (Image image = ByteArrayToImage(Convert.FromBase64String(base64)))
+                return this.ResizeImage(image, size);
         }
 
         public Image ResizeImage(byte[] byteArray, Size size)
         {
-            return this.ResizeImage(ByteArrayToImage(byteArray), size);
+            using (Image image = ByteArrayToImage(byteArray))
+                return this.ResizeImage(image, size);
         }
 
         /// <summary>
@@ -236,6 +238,9 @@ namespace Retail.Util
         /// </summary>
         public Image ResizeImage(Image image, Size size)
         {
+            if (image == null)
+                return null;
+
             Rectangle r = new Rectangle(0, 0, size.Width, size.Height);
             Bitmap bitmap = new Bitmap(size.Width, size.Height);
             // Copies the source DPI so the resized bitmap keeps the same physical size metadata.
@@ -262,16 +267,21 @@ namespace Retail.Util
 
         public Image ResizeImagePreserveAspect(String base64, Size size, bool whiteBackground)
         {
-            return this.ResizeImagePreserveAspect(ByteArrayToImage(Convert.FromBase64String(base64)), size, whiteBackground);
+            using (Image image = ByteArrayToImage(Convert.FromBase64String(base64)))
+                return this.ResizeImagePreserveAspect(image, size, whiteBackground);
         }
 
         public Image ResizeImagePreserveAspect(byte[] byteArray, Size size, bool whiteBackground)
         {
-            return this.ResizeImagePreserveAspect(ByteArrayToImage(byteArray), size, whiteBackground);
+            using (Image image = ByteArrayToImage(byteArray))
+                return this.ResizeImagePreserveAspect(image, size, whiteBackground);
         }
 
         public Image ResizeImagePreserveAspect(Image image, Size containerSize, bool whiteBackground)
         {
+            if (image == null)
+                return null;
+
             //The smallest ratio that fits the image in the container
             double resizeRatio = Math.Min((double)containerSize.Width / (double)image.Width, (double)containerSize.Height / (double)image.Height);
             // Example: a 400x200 image in a 100x100 container gives a ratio of 0.25 and a size of
@@ -305,6 +315,7 @@ namespace Retail.Util
                     // the resized bitmap.
                     g.DrawImage(image, r, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel);
                 }
+                resized.Dispose();
                 return background;
             }
             else
@@ -342,6 +353,7 @@ namespace Retail.Util
                     {
                         b.IncludeLabel = includeLable;
                         b.Alignment = Alignment;
+                        b.LabelPosition = LabelPosition;
                         b.RotateFlipType = rotateFlipType;
 
                         try
@@ -362,7 +374,9 @@ namespace Retail.Util
 
                                 try
                                 {
-                                    origImg = b.Encode(iType, StringToEncode, ForeColor, BackColor, encodeWidth, Height);
+                                    Image encoded = b.Encode(iType, StringToEncode, ForeColor, BackColor, encodeWidth, Height);
+                                    origImg?.Dispose();
+                                    origImg = encoded;
                                     isCreateImage = true;
                                     e = encodeWidth - 1;
                                 }
@@ -385,7 +399,8 @@ namespace Retail.Util
                     }
                     else
                     {
-                        return this.ResizeImage(origImg, new Size(Width, Height));
+                        using (origImg)
+                            return this.ResizeImage(origImg, new Size(Width, Height));
                     }
                 }
                 else

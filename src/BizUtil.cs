@@ -401,8 +401,8 @@ namespace Retail.Util
                 if (string.IsNullOrEmpty(amount))
                     return "";
 
-                // Thousands separators are removed; the text after the point is spelled as satang
-                // only when it is nonzero.
+                // Thousands separators are removed; the text after the point, as two digits, is
+                // spelled as satang only when it is nonzero.
                 amount = amount.Replace(",", "");
 
                 String[] amounts = amount.Split('.');
@@ -413,7 +413,7 @@ namespace Retail.Util
                 if (amounts.Length > 1
                     && ConvertUtil.Instance.ToDecimal(amounts[1]) != 0)
                 {
-                    st = string.Format("{0}สตางค์", GetThaiAmount(amounts[1]));
+                    st = string.Format("{0}สตางค์", GetThaiAmount(amounts[1].PadRight(2, '0')));
                 }
 
                 return bat + st;

@@ -749,14 +749,15 @@ namespace Retail.Util
 
         public static Bitmap CreateImageFromText(string text, Color fontColor, int width = 230, int height = 30)
         {
-            Font ArialFont = new Font("Arial", 12, FontStyle.Bold, GraphicsUnit.Pixel);
             Bitmap bmp = new Bitmap(width, height);
+            using (Font ArialFont = new Font("Arial", 12, FontStyle.Bold, GraphicsUnit.Pixel))
+            using (SolidBrush brush = new SolidBrush(fontColor))
             using (Graphics graphics = Graphics.FromImage(bmp))
             {
                 graphics.Clear(Color.White);
                 graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.Default;
                 graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.SystemDefault;
-                graphics.DrawString(text, ArialFont, new SolidBrush(fontColor), 0, 0);
+                graphics.DrawString(text, ArialFont, brush, 0, 0);
                 graphics.Flush();
             }
 
@@ -782,10 +783,12 @@ namespace Retail.Util
             return base64string;
 
         }
+        private static readonly Random random = new Random();
+
         public int RandomNumber(int min, int max)
         {
-            Random random = new Random();
-            return random.Next(min, max);
+            lock (random)
+                return random.Next(min, max);
         }
 
 

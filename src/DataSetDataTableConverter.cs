@@ -102,7 +102,7 @@ namespace Retail.Util
             {
                 if (value is DataTable)
                 {
-                    DataTable dt = (DataTable)value;
+                    DataTable dt = ((DataTable)value).Copy();
 
                     if (dt.TableName == string.Empty)
                         dt.TableName = "Table";

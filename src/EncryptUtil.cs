@@ -93,7 +93,9 @@ namespace Retail.Util
                         using (CryptoStream cryptoStream = new CryptoStream(memoryStream, Decryptor, CryptoStreamMode.Read))
                         {
                             byte[] PlainText = new byte[EncryptedData.Length];
-                            int DecryptedCount = cryptoStream.Read(PlainText, 0, PlainText.Length);
+                            int DecryptedCount = 0, ReadCount;
+                            while ((ReadCount = cryptoStream.Read(PlainText, DecryptedCount, PlainText.Length - DecryptedCount)) > 0)
+                                DecryptedCount += ReadCount;
 
                             memoryStream.Close();
                             cryptoStream.Close();

@@ -22,9 +22,9 @@ namespace Retail.Util
         }
         public Bitmap GenerateQR(string text, int size = 3)
         {
-            var qrGenerator = new QRCodeGenerator();
-            var qrCodeData = qrGenerator.CreateQrCode(text, QRCodeGenerator.ECCLevel.Q);
-            var qrCode = new QRCode(qrCodeData);
+            using var qrGenerator = new QRCodeGenerator();
+            using var qrCodeData = qrGenerator.CreateQrCode(text, QRCodeGenerator.ECCLevel.Q);
+            using var qrCode = new QRCode(qrCodeData);
             var qrCodeImage = qrCode.GetGraphic(size);
             return qrCodeImage;
         }

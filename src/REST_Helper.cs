@@ -155,7 +155,7 @@ namespace Retail.Util
         }
         public static List<string> GetContacts(string Country)
         {
-            List<string> response = JsonConvert.DeserializeObject<List<string>>(RegistrationHelpers.Util.GetRequest(GetServiceURL() + "api/GetContacts?Country=" + Country));
+            List<string> response = JsonConvert.DeserializeObject<List<string>>(RegistrationHelpers.Util.GetRequest(GetServiceURL() + "api/GetContacts?Country=" + WebUtility.UrlEncode(Country)));
             return response;
         }
 

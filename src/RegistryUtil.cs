@@ -25,7 +25,7 @@ namespace Retail.Util
             {
                 if (string.IsNullOrEmpty(subKey)) return null;
                 Hashtable ht = new Hashtable();
-                RegistryKey rkey = key.OpenSubKey(subKey, false);
+                using RegistryKey rkey = key.OpenSubKey(subKey, false);
                 if (rkey == null) return null;
 
                 string[] valuenames = rkey.GetValueNames();
@@ -46,7 +46,7 @@ namespace Retail.Util
             try
             {
                 if (string.IsNullOrEmpty(subKey)) return null;
-                RegistryKey rkey = key.OpenSubKey(subKey, false);
+                using RegistryKey rkey = key.OpenSubKey(subKey, false);
                 
                 if(rkey == null) return null;
 
@@ -59,7 +59,7 @@ namespace Retail.Util
         }
         public string Read(string folderName, string KeyName)
         {
-            RegistryKey rsg = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\" + folderName);
+            using RegistryKey rsg = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\" + folderName);
             
             if (rsg == null) return null;
 
@@ -77,7 +77,7 @@ namespace Retail.Util
             try
             {
                 if (string.IsNullOrEmpty(subKey)) return false;
-                RegistryKey rkey = key.OpenSubKey(subKey, true);
+                using RegistryKey rkey = key.OpenSubKey(subKey, true);
 
                 if (rkey == null) return false;
 
@@ -98,13 +98,13 @@ namespace Retail.Util
             try
             {
                 if (string.IsNullOrEmpty(subKey)) return false;
-                RegistryKey rkey = key.OpenSubKey(subKey, true);
+                using RegistryKey rkey = key.OpenSubKey(subKey, true);
 
                 if (rkey == null) return false;
 
                 for (int i = 0; i < Values.Length; i++)
                 {
-                    rkey.CreateSubKey(Values[i].ToString());
+                    rkey.CreateSubKey(Values[i].ToString()).Close();
                 }
 
                 return true;

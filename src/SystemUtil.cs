@@ -91,8 +91,8 @@ public class SystemUtil
             {
                 case E_Location.TopRight:
                     form.StartPosition = FormStartPosition.Manual;
-                    form.Height = screen.WorkingArea.Y + screen.WorkingArea.Height;
-                    form.Top = 0;
+                    form.Height = screen.WorkingArea.Height;
+                    form.Top = screen.WorkingArea.Y;
                     form.Width = form.Width;
                     form.Left = (screen.WorkingArea.X + screen.WorkingArea.Width) - form.Width;
                     break;

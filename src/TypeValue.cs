@@ -38,7 +38,7 @@ namespace Retail.Util
                 if (item.Value == null) return null;
                 if (item.Value.GetType() == typeof(Newtonsoft.Json.Linq.JObject))
                 {
-                    return JsonConvert.DeserializeObject(item.Value.ToString(), item.Type, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto });
+                    return JsonConvert.DeserializeObject(item.Value.ToString(), item.Type, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None });
                 }
                 else
                 {
@@ -47,7 +47,7 @@ namespace Retail.Util
             }
             catch
             {
-                return JsonConvert.DeserializeObject(item.Value?.ToString(), item.Type, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto });
+                return JsonConvert.DeserializeObject(item.Value?.ToString(), item.Type, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None });
             }
         }
 

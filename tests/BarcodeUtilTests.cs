@@ -29,6 +29,12 @@ public class BarcodeUtilTests
         Assert.Contains("^FD" + NL + "Organic green tea from the" + NL + "^FS", zpl2);
         Assert.Contains("^FD" + NL + " Jeju island" + NL + "^FS", zpl2);
 
+        string noSpace = BarcodeUtil.Instance.GetZebraPrint("Organic-green-tea-from-Jeju-island-500g", "123", "1", "$", 1);
+        Assert.Contains("^FD" + NL + "Organic-green-tea-from-Jeju-isla" + NL + "^FS", noSpace);
+        Assert.Contains("^FD" + NL + "nd-500g" + NL + "^FS", noSpace);
+        string noSpace2 = BarcodeUtil.Instance.GetZebraPrint("Organic-green-tea-from-Jeju", "123", "1", "$", 2);
+        Assert.Contains("^FD" + NL + "Organic-green-tea-from-J" + NL + "^FS", noSpace2);
+
         string shortName = BarcodeUtil.Instance.GetZebraPrint("Organic green tea", "123", "1", "$", 2);
         Assert.Contains("^BY1,2,100" + NL + "^FO330,100^BC^FD", shortName);
     }

@@ -66,6 +66,7 @@ public class BizUtilTests
         Assert.Equal("หนึ่งพันสิบบาทห้าสิบสตางค์", biz.ConvertThaiAmount("1,010.50"));
         Assert.Equal("หนึ่งล้านบาท", biz.ConvertThaiAmount("1000000"));
         Assert.Equal("ห้าบาท", biz.ConvertThaiAmount("5.00"));
+        Assert.Equal("หนึ่งบาทห้าสิบสตางค์", biz.ConvertThaiAmount("1.5"));
         Assert.Equal("", biz.ConvertThaiAmount(""));
     }
 }

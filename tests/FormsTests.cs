@@ -44,8 +44,8 @@ public class FormsTests
             Assert.Equal(new Point(area.X + (area.Width - 300) / 2, area.Y + (area.Height - 200) / 2), form.Location);
 
             SystemUtil.Instance.SetFormLocation(form, SystemUtil.E_Location.TopRight);
-            Assert.Equal(new Point(area.Right - 300, 0), form.Location);
-            Assert.Equal(area.Bottom, form.Height);
+            Assert.Equal(new Point(area.Right - 300, area.Y), form.Location);
+            Assert.Equal(area.Height, form.Height);
         }
     }
 }

@@ -65,6 +65,9 @@ public class SystemTests
         Assert.Equal("2", values["POS"]);
         Assert.Contains("printers", util.ReadKeys(Registry.LocalMachine, subKey), StringComparer.OrdinalIgnoreCase);
         Assert.Equal("S01", util.Read("RetailUtilTests", "storecode"));
+        string missing = "RetailUtilTests" + Guid.NewGuid().ToString("N");
+        Assert.Null(util.Read(missing, "storecode"));
+        Assert.Null(Registry.LocalMachine.OpenSubKey(@"SOFTWARE\" + missing));
 
         Assert.False(util.WriteValue(Registry.LocalMachine, @"SOFTWARE\NoSuchKeyHere", new Hashtable()));
         Assert.Null(util.ReadValues(Registry.LocalMachine, @"SOFTWARE\NoSuchKeyHere"));

@@ -24,12 +24,13 @@ namespace BarcodeLib
 
         public bool IncludeLabel { get; set; }
         public AlignmentPositions Alignment { get; set; }
+        public LabelPositions LabelPosition { get; set; } = LabelPositions.BOTTOMCENTER;
         public RotateFlipType RotateFlipType { get; set; }
 
         /// <summary>
-        /// Draws the bars in foreColor on backColor at exactly width x height, with the text under them
-        /// when IncludeLabel. Throws when the width gives less than one pixel per module, or when the
-        /// text can't be encoded in the symbology.
+        /// Draws the bars in foreColor on backColor at exactly width x height, with the text above or
+        /// under them as LabelPosition says when IncludeLabel. Throws when the width gives less than
+        /// one pixel per module, or when the text can't be encoded in the symbology.
         /// </summary>
         public Image Encode(TYPE iType, string StringToEncode, Color foreColor, Color backColor, int width, int height)
         {
@@ -52,20 +53,21 @@ namespace BarcodeLib
             {
                 g.Clear(backColor);
                 int barsHeight = IncludeLabel ? height - font.Height : height;
+                int barsTop = IncludeLabel && LabelPosition <= LabelPositions.TOPRIGHT ? font.Height : 0;
                 for (int x = 0; x < bars.Width; x++)
                 {
                     if (bars[x, 0])
-                        g.FillRectangle(brush, left + x * moduleWidth, 0, moduleWidth, barsHeight);
+                        g.FillRectangle(brush, left + x * moduleWidth, barsTop, moduleWidth, barsHeight);
                 }
                 if (IncludeLabel)
                 {
                     var format = new StringFormat
                     {
-                        Alignment = Alignment == AlignmentPositions.LEFT ? StringAlignment.Near
-                                  : Alignment == AlignmentPositions.RIGHT ? StringAlignment.Far
+                        Alignment = (int)LabelPosition % 3 == 0 ? StringAlignment.Near
+                                  : (int)LabelPosition % 3 == 2 ? StringAlignment.Far
                                   : StringAlignment.Center
                     };
-                    g.DrawString(StringToEncode, font, brush, new RectangleF(0, barsHeight, width, font.Height), format);
+                    g.DrawString(StringToEncode, font, brush, new RectangleF(0, barsTop > 0 ? 0 : barsHeight, width, font.Height), format);
                 }
             }
             image.RotateFlip(RotateFlipType);

@@ -101,7 +101,7 @@ namespace LicenseService
 
         private static string Answer(string method, string path, Uri uri, string body, JObject settings, JObject data, string recordFile)
         {
-            string query = Uri.UnescapeDataString(uri.Query.TrimStart('?'));
+            string query = WebUtility.UrlDecode(uri.Query.TrimStart('?'));
             if (method == "GET")
             {
                 switch (path)
