@@ -91,14 +91,7 @@ namespace Retail.Util
         {
             try
             {
-                try
-                {
-                    return ToBoolean(obj != null ? obj.ToString() : null);
-                }
-                catch
-                {
-                    throw;
-                }
+                return ToBoolean(obj != null ? obj.ToString() : null);
             }
             catch
             {
@@ -300,7 +293,7 @@ namespace Retail.Util
             }
             catch
             {
-                return Convert.ToByte((byte)0);
+                return 0;
             }
         }
 
@@ -652,16 +645,12 @@ namespace Retail.Util
                 returnValue = Math.Round(Num, point, MidpointRounding.AwayFromZero);
             }
 
-            sNum = Convert.ToString(String.Format(new NumberFormatInfo() { NumberDecimalDigits = point }, "{0:F}", returnValue));
+            sNum = String.Format(new NumberFormatInfo() { NumberDecimalDigits = point }, "{0:F}", returnValue);
             index = sNum.IndexOf(".");
 
             if (index > 0)
             {
-                StrNum = sNum.Substring(index + 1, sNum.Length - (index + 1));
-                StrNum = "";
-                StrNum = Convert.ToString(String.Format(new NumberFormatInfo() { NumberDecimalDigits = point }, "{0:F}", returnValue));
-                index = 0;
-
+                StrNum = String.Format(new NumberFormatInfo() { NumberDecimalDigits = point }, "{0:F}", returnValue);
                 index = StrNum.Length;
                 string lastString = StrNum.Substring(index - 1).Trim();
                 switch (lastString)
@@ -691,19 +680,15 @@ namespace Retail.Util
                         break;
 
                     case "8":
-                        double tempDouble = 0;
-                        string tempString = "";
-                        tempDouble = Convert.ToDouble(StrNum);
-                        tempDouble = (Math.Pow(0.1, point) * 2) + tempDouble;
-                        tempString = Convert.ToString(tempDouble);
+                        double tempDouble = (Math.Pow(0.1, point) * 2) + Convert.ToDouble(StrNum);
+                        string tempString = Convert.ToString(tempDouble);
                         try
                         {
                             returnValue = Convert.ToDecimal(tempString);
                         }
                         catch
                         {
-                            double rethh;
-                            if (double.TryParse(tempString, out rethh))
+                            if (double.TryParse(tempString, out _))
                                 returnValue = Convert.ToDecimal(Convert.ToDouble(tempString));
                             else
                                 returnValue = Num;
@@ -712,19 +697,15 @@ namespace Retail.Util
 
                     case "9":
                         {
-                            double tempDouble2 = 0;
-                            string tempString2 = "";
-                            tempDouble2 = Convert.ToDouble(StrNum);
-                            tempDouble2 = Math.Pow(0.1, point) + tempDouble2;
-                            tempString2 = Convert.ToString(tempDouble2);
+                            double tempDouble2 = Math.Pow(0.1, point) + Convert.ToDouble(StrNum);
+                            string tempString2 = Convert.ToString(tempDouble2);
                             try
                             {
                                 returnValue = Convert.ToDecimal(tempString2);
                             }
                             catch
                             {
-                                double rethh;
-                                if (double.TryParse(tempString2, out rethh))
+                                if (double.TryParse(tempString2, out _))
                                     returnValue = Convert.ToDecimal(Convert.ToDouble(tempString2));
                                 else
                                     returnValue = Num;
@@ -773,8 +754,7 @@ namespace Retail.Util
             {
                 bmp.Save(ms, imageFormat);
                 ms.Position = 0;
-                byte[] byteImage = new Byte[ms.Length];
-                byteImage = ms.ToArray();
+                byte[] byteImage = ms.ToArray();
 
                 ms.Close();
 
