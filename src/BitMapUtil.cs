@@ -50,7 +50,6 @@ namespace Retail.Util
         {
             try
             {
-                float threshold = pThreshold;
                 Rectangle rect = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
 
                 Bitmap bitmap2 = new Bitmap(rect.Width, rect.Height, PixelFormat.Format32bppArgb);
@@ -61,7 +60,7 @@ namespace Retail.Util
                     {
                         // GetPixel and SetPixel run once per pixel, so cost grows directly with
                         // image area.
-                        bitmap2.SetPixel(i, j, bitmap.GetPixel(i, j).GetBrightness() > threshold ? Color.Black : Color.White);
+                        bitmap2.SetPixel(i, j, bitmap.GetPixel(i, j).GetBrightness() > pThreshold ? Color.Black : Color.White);
                     }
                 }
                 return bitmap2;
@@ -191,7 +190,7 @@ namespace Retail.Util
                                             GraphicsUnit.Pixel);
 
                 grPhoto.Dispose();
-                return bmPhoto as Image;
+                return bmPhoto;
             }
             catch
             {
@@ -283,7 +282,7 @@ namespace Retail.Util
                 return null;
 
             //The smallest ratio that fits the image in the container
-            double resizeRatio = Math.Min((double)containerSize.Width / (double)image.Width, (double)containerSize.Height / (double)image.Height);
+            double resizeRatio = Math.Min((double)containerSize.Width / image.Width, (double)containerSize.Height / image.Height);
             // Example: a 400x200 image in a 100x100 container gives a ratio of 0.25 and a size of
             // 100x50.
             int newHeight = Convert.ToInt32(image.Height * resizeRatio);
