@@ -25,7 +25,7 @@ public class SystemUtil
     {
         try
         {
-            return (this.CheckProcessCount(procName) < count) ? true : false;
+            return this.CheckProcessCount(procName) < count;
         }
         catch 
         {
@@ -72,9 +72,7 @@ public class SystemUtil
     {
         try
         {
-            WinAPI.RECT rc;
-            rc = new WinAPI.RECT();
-            WinAPI.GetWindowRect(control.Handle, out rc);
+            WinAPI.GetWindowRect(control.Handle, out WinAPI.RECT rc);
             return new Point(rc.X, rc.Y);
         }
         catch 
@@ -93,8 +91,7 @@ public class SystemUtil
                     form.StartPosition = FormStartPosition.Manual;
                     form.Height = screen.WorkingArea.Height;
                     form.Top = screen.WorkingArea.Y;
-                    form.Width = form.Width;
-                    form.Left = (screen.WorkingArea.X + screen.WorkingArea.Width) - form.Width;
+                        form.Left = (screen.WorkingArea.X + screen.WorkingArea.Width) - form.Width;
                     break;
                 case E_Location.MiddleCenter:
                     form.StartPosition = FormStartPosition.Manual;
@@ -156,7 +153,7 @@ public class SystemUtil
         }
         else if (typeof(T) == typeof(string))
         {
-            return (T)Convert.ChangeType(FileVersionInfo.GetVersionInfo(path).ProductVersion.ToString(), typeof(T));
+            return (T)Convert.ChangeType(FileVersionInfo.GetVersionInfo(path).ProductVersion, typeof(T));
         }
         throw new NotSupportedException("Not supported");
     }
