@@ -238,8 +238,7 @@ namespace Retail.Util
         {
             try
             {
-                var dt = new DateTime(date.Year, date.Month, date.Day, DateTime.MaxValue.Hour, DateTime.MaxValue.Minute, DateTime.MaxValue.Second);
-                return dt;
+                return new DateTime(date.Year, date.Month, date.Day, DateTime.MaxValue.Hour, DateTime.MaxValue.Minute, DateTime.MaxValue.Second);
             }
             catch
             {

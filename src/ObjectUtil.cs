@@ -519,8 +519,7 @@ namespace Retail.Util
         {
             try
             {
-                MethodInfo info = null;
-                info = type.GetMethod(methodName);
+                MethodInfo info = type.GetMethod(methodName);
                 if (info == null)
                 {
                     info = type.GetMethod(methodName,
@@ -560,14 +559,14 @@ namespace Retail.Util
                 {
                     dttResult.Columns.Add("SortBy", typeof(int));
                 }
-                foreach (var col in dttResult.Columns)
+                foreach (DataColumn col in dttResult.Columns)
                 {
-                    ((DataColumn)col).ReadOnly = false;
+                    col.ReadOnly = false;
                 }
                 Random random = new Random();
-                foreach (var row in dttResult.Rows)
+                foreach (DataRow row in dttResult.Rows)
                 {
-                    ((DataRow)row)["SortBy"] = random.Next(1, 500);
+                    row["SortBy"] = random.Next(1, 500);
                 }
 
                 var dv = dttResult.DefaultView;

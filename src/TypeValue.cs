@@ -36,7 +36,7 @@ namespace Retail.Util
             try
             {
                 if (item.Value == null) return null;
-                if (item.Value.GetType() == typeof(Newtonsoft.Json.Linq.JObject))
+                if (item.Value.GetType() == typeof(JObject))
                 {
                     return JsonConvert.DeserializeObject(item.Value.ToString(), item.Type, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None });
                 }

@@ -176,9 +176,7 @@ namespace Retail.util
         {
             StreamWriter sw = null;
             string strDate = System.DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss:ff");
-            string logText = "";
-
-            logText = "[" + strDate.PadRight(22, ' ') + "]" + text;
+            string logText = "[" + strDate.PadRight(22, ' ') + "]" + text;
 
             try
             {
