@@ -59,11 +59,11 @@ namespace Retail.Util
                 return false;
             }
 
-            var i_SUM = new int[13];
+            var digits = new int[13];
 
-            for (int i = 0; i < i_SUM.Length; ++i)
+            for (int i = 0; i < digits.Length; ++i)
             {
-                i_SUM[i] = int.Parse(targetNo[i].ToString());
+                digits[i] = int.Parse(targetNo[i].ToString());
             }
 
             int sum = 0;
@@ -72,9 +72,9 @@ namespace Retail.Util
             // Weights 2 to 9 then 2 to 5 apply to the first 12 digits; the check digit is (11 -
             // sum mod 11) mod 10.
             for (int i = 0; i < 12; ++i)
-                sum += (i_SUM[i] *= multipliers[i]);
+                sum += (digits[i] *= multipliers[i]);
 
-            return (11 - (sum % 11)) % 10 == i_SUM[12];
+            return (11 - (sum % 11)) % 10 == digits[12];
         }
 
         /// <summary>
