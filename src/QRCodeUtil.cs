@@ -25,8 +25,7 @@ namespace Retail.Util
             using var qrGenerator = new QRCodeGenerator();
             using var qrCodeData = qrGenerator.CreateQrCode(text, QRCodeGenerator.ECCLevel.Q);
             using var qrCode = new QRCode(qrCodeData);
-            var qrCodeImage = qrCode.GetGraphic(size);
-            return qrCodeImage;
+            return qrCode.GetGraphic(size);
         }
     }
 }

@@ -1057,8 +1057,7 @@ namespace Retail.Util
             /// </summary>
             public CATEGORY DeepCopy()
             {
-                CATEGORY other = (CATEGORY)this.MemberwiseClone();
-                return other;
+                return (CATEGORY)this.MemberwiseClone();
             }
         }
         public class TABGRP
@@ -1073,8 +1072,7 @@ namespace Retail.Util
             /// </summary>
             public TABGRP DeepCopy()
             {
-                TABGRP other = (TABGRP)this.MemberwiseClone();
-                return other;
+                return (TABGRP)this.MemberwiseClone();
             }
         }
         public class TAB
@@ -1111,8 +1109,7 @@ namespace Retail.Util
             /// </summary>
             public TAB DeepCopy()
             {
-                TAB other = (TAB)this.MemberwiseClone();
-                return other;
+                return (TAB)this.MemberwiseClone();
             }
         }
         public class DEVICE
@@ -1138,8 +1135,7 @@ namespace Retail.Util
             /// </summary>
             public DEVICE DeepCopy()
             {
-                DEVICE other = (DEVICE)this.MemberwiseClone();
-                return other;
+                return (DEVICE)this.MemberwiseClone();
             }
         }
         public class CUST_Customer
