@@ -91,7 +91,7 @@ public class SystemUtil
                     form.StartPosition = FormStartPosition.Manual;
                     form.Height = screen.WorkingArea.Height;
                     form.Top = screen.WorkingArea.Y;
-                        form.Left = (screen.WorkingArea.X + screen.WorkingArea.Width) - form.Width;
+                    form.Left = (screen.WorkingArea.X + screen.WorkingArea.Width) - form.Width;
                     break;
                 case E_Location.MiddleCenter:
                     form.StartPosition = FormStartPosition.Manual;
